@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Moves the object upward at Lift units per second for the first five seconds after Start.
+/// </summary>
+public class AnimationScriptPlane : MonoBehaviour {
+
+	private float Lift;
+
+	/// <summary>
+	/// Static, so every instance shares one flag; any instance's coroutine ending stops them all.
+	/// </summary>
+	public static bool b;
+
+	// Use this for initialization
+	void Start () {
+		Lift = 0.5f;
+		b = true;
+		StartCoroutine (Abb ());
+					}
+	
+	// Update is called once per frame
+	void Update () {
+		if (b == true) {
+			gameObject.transform.Translate (Vector3.up * Lift * Time.deltaTime);
+		}
+						
+	}
+
+	IEnumerator Abb()
+	{
+		yield return new WaitForSeconds (5f);
+		b = false;
+	
+		}
+}

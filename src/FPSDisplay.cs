@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FPSDisplay : MonoBehaviour {
+
+	public int avgFrameRate;
+	public Text display_Text;
+
+	public void Update() {
+		// Shows the instant rate of the last frame, not an average; unscaled time keeps it right
+		// while the game is paused, e.g. 0.02 s gives 50 FPS.
+		float current = 0;
+		current = (int)(1f / Time.unscaledDeltaTime);
+		avgFrameRate = (int)current;
+		if (display_Text != null) {
+			display_Text.text = avgFrameRate.ToString () + " FPS";
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using System.Collections;
+
+using System.Collections.Generic;
+
+using UnityEngine;
+
+
+
+public class PanelRotation : MonoBehaviour
+
+{
+
+	private float Lift;
+
+	/// <summary>
+	/// Static, so every PanelRotation instance shares one flag, and whichever coroutine finishes
+	/// first stops them all.
+	/// </summary>
+	public static bool b;
+
+	void Start ()
+
+	{
+
+		Lift = 0.5f;
+
+        b = true;
+
+
+
+        StartCoroutine(Abb());
+
+
+
+	}
+
+	// Update is called once per frame
+
+	void Update ()
+
+	{
+
+        if (b)
+
+        {
+
+            // Spins in place around the world up axis at 10 degrees per second, about 100 degrees
+            // over the 10 seconds.
+            transform.RotateAround(transform.position, Vector3.up, 10 * Time.deltaTime);
+
+
+
+            
+
+        }
+
+       
+
+
+
+	}
+
+
+
+	private IEnumerator   Abb()
+
+	{
+
+		yield return new WaitForSeconds  (10f);
+
+		 
+
+        b = false;
+
+        
+
+
+
+    }
+
+}

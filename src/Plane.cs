@@ -1,0 +1,79 @@
+using System.Collections;
+
+using System.Collections.Generic;
+
+using UnityEngine;
+
+
+
+public class Plane : MonoBehaviour
+
+{
+
+	private float Lift;
+
+	/// <summary>
+	/// Shared static flag; each instance's Start sets it back to true for all of them.
+	/// </summary>
+	public static bool b;
+
+	void Start ()
+
+	{
+
+		Lift = 0.5f;
+
+        b = true;
+
+
+
+        StartCoroutine(Abb());
+
+
+
+	}
+
+	// Update is called once per frame
+
+	void Update ()
+
+	{
+
+        if (b)
+
+        {
+
+            // Sinks 0.5 units per second along local down, 2 units over the 4-second window.
+            gameObject.transform.Translate(Vector3.down * Lift * Time.deltaTime);
+
+
+
+            
+
+        }
+
+       
+
+
+
+	}
+
+
+
+	private IEnumerator   Abb()
+
+	{
+
+		yield return new WaitForSeconds  (4f);
+
+		 
+
+        b = false;
+
+        
+
+
+
+    }
+
+}

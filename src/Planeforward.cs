@@ -1,0 +1,80 @@
+using System.Collections;
+
+using System.Collections.Generic;
+
+using UnityEngine;
+
+
+
+public class Planeforward : MonoBehaviour
+
+{
+
+    private float Lift;
+
+    /// <summary>
+    /// Static, so it is shared by every Planeforward and is re-set to true by each new instance's
+    /// Start.
+    /// </summary>
+    public static bool b;
+
+    void Start()
+
+    {
+
+        Lift = 1f;
+
+        b = true;
+
+
+
+        StartCoroutine(Abb());
+
+
+
+    }
+
+    // Update is called once per frame
+
+    void Update()
+
+    {
+
+        if (b)
+
+        {
+
+            // Moves 1 unit per second along local forward, about 10 units before the flag clears.
+            gameObject.transform.Translate(Vector3.forward * Lift * Time.deltaTime);
+
+
+
+
+
+        }
+
+
+
+
+
+    }
+
+
+
+    private IEnumerator Abb()
+
+    {
+
+        yield return new WaitForSeconds(10f);
+
+
+
+        b = false;
+
+
+
+
+
+    }
+
+}
