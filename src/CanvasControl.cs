@@ -61,6 +61,7 @@ public class CanvasControl : MonoBehaviour {
 	public void map()
 	{
 		mapcamera.GetComponent<Camera> ().enabled = true;
+		StartCoroutine (abc ());
 
 	}
 	public void show_revive_ad()

@@ -222,6 +222,12 @@ public class Gameply_Menu : MonoBehaviour {
 				Ground [5].SetActive(true);
 			}
 
+			if ( PlayerPrefs.GetInt("levelnumber") == 20 )
+			{
+				Levels [20].SetActive (true);
+				Ground [6].SetActive(true);
+			}
+
 		}
 		else
 		{
