@@ -39,8 +39,6 @@ public abstract class Play
 	/// <summary>From the menu, beginner level n as a player starts it.</summary>
 	protected string ToLevel(int n) => Run("wait 10.1", "click MainMenu.Select_Level " + n, "wait 6");
 
-	protected string ToProLevel(int n) => Run("wait 10.1", "click MainMenu.Pro_Level_Selection " + n, "wait 6");
-
 	protected static bool Shown(string name) => GameObject.Find(name) != null;
 
 	protected static T Script<T>() where T : Component => PlayerLoop.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);
