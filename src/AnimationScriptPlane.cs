@@ -9,9 +9,9 @@ public class AnimationScriptPlane : MonoBehaviour {
 	private float Lift;
 
 	/// <summary>
-	/// Static, so every instance shares one flag; any instance's coroutine ending stops them all.
+	/// Set by this instance's Start and cleared by its own coroutine.
 	/// </summary>
-	public static bool b;
+	public bool b;
 
 	// Use this for initialization
 	void Start () {

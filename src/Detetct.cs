@@ -36,9 +36,9 @@ public class Detetct : MonoBehaviour {
 	void OnTriggerExit(Collider other)
 	{
 		if (other.gameObject.tag == "Player") {
-			transform.parent = gameObject.transform;
+			transform.parent = null;
 		}
 
-		Destroy (transform.Find ("Player"));
+		Destroy (transform.Find ("Player")?.gameObject);
 	}
 }

@@ -13,10 +13,9 @@ public class PanelRotation : MonoBehaviour
 	private float Lift;
 
 	/// <summary>
-	/// Static, so every PanelRotation instance shares one flag, and whichever coroutine finishes
-	/// first stops them all.
+	/// Set by this panel's Start and cleared by its own coroutine 10 seconds later.
 	/// </summary>
-	public static bool b;
+	public bool b;
 
 	void Start ()
 

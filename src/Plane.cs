@@ -13,9 +13,9 @@ public class Plane : MonoBehaviour
 	private float Lift;
 
 	/// <summary>
-	/// Shared static flag; each instance's Start sets it back to true for all of them.
+	/// Set by this plane's Start and cleared by its own coroutine 4 seconds later.
 	/// </summary>
-	public static bool b;
+	public bool b;
 
 	void Start ()
 

@@ -13,10 +13,9 @@ public class Planeforward : MonoBehaviour
     private float Lift;
 
     /// <summary>
-    /// Static, so it is shared by every Planeforward and is re-set to true by each new instance's
-    /// Start.
+    /// Set by this instance's Start and cleared by its own coroutine 10 seconds later.
     /// </summary>
-    public static bool b;
+    public bool b;
 
     void Start()
 

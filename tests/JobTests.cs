@@ -306,6 +306,8 @@ public class JobTests : Play
 		Assert.Equal(car, GameObject.Find("Marker").transform.parent);
 		Run("enter Car1 Lift", "enter Car1 Ferry", "enter Car1 Turntable", "enter Car1 Ramp", "wait 1.5");
 		Assert.Equal(0, GameObject.Find("Lift").transform.position.y);
+		new GameObject("Ramp2").AddComponent<PlaneDown>().gameObject.AddComponent<Plane>().enabled = false;
+		Run("enter Car1 Ramp2");
 		Run("wait 2.5");
 		Assert.InRange(GameObject.Find("Lift").transform.position.y, 0.9f, 1.1f);
 		Assert.Equal(0, GameObject.Find("Ferry").transform.position.z);
@@ -313,8 +315,13 @@ public class JobTests : Play
 		Assert.InRange(GameObject.Find("Lift").transform.position.y, 2.4f, 2.6f);
 		Assert.InRange(GameObject.Find("Ferry").transform.position.z, 9.9f, 10.1f);
 		Assert.InRange(GameObject.Find("Ramp").transform.position.y, -2.1f, -1.9f);
+		Assert.InRange(GameObject.Find("Ramp2").transform.position.y, -2.1f, -1.9f);
 		Transform turntable = GameObject.Find("Turntable").transform;
 		Assert.Equal(car, turntable.parent);
 		Assert.InRange((turntable.rotation * Vector3.forward).z, -0.2f, -0.15f);
+		GameObject child = new GameObject("Player");
+		child.transform.parent = turntable;
+		Run("exit Car1 Turntable");
+		Assert.True(turntable.parent == null && child == null);
 	}
 }
