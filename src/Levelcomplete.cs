@@ -54,7 +54,7 @@ public class LevelComplete : MonoBehaviour {
 
         {
 
-            if (box_1 && box_2)
+            if (box_1 && box_2 && adsprob)
 
             {
 

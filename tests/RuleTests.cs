@@ -61,7 +61,7 @@ public class RuleTests : Play
 		PlayerPrefs.SetInt("LevelID", 4);
 		Run("click Gameply_Menu.Next_Level", "wait 0.1", "enter Car1 Box1", "wait 0.1");
 		Assert.Equal(225, Pref("TotalCoins"));
-		Run("enter Car1 Box2", "wait 0.1");
+		Run("enter Car1 Box2", "wait 0.1", "exit Car1 Box1", "exit Car1 Box2", "enter Car1 Box1", "enter Car1 Box2", "wait 0.1");
 		Assert.Equal(400, Pref("TotalCoins"));
 		Assert.True(Shown("levelcomplete"));
 		Assert.Equal(2, Pref("levelnumber"));
