@@ -65,6 +65,7 @@ public class MainMenu : MonoBehaviour
 			Invoke("Wait", 0.1f);
 		}
 		LevelSelection.SetActive(false);
+		Fps_Is_On = PlayerPrefs.GetInt("SetFps") == 1;
 		if (Fps_Is_On)
 		{
 			Fps.SetActive(true);
