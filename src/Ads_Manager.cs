@@ -109,8 +109,8 @@ public class Ads_Manager : MonoBehaviour
 	}
 	void InitializeAds()
     {
-        // Set before the try, so the flag stays true even when a step below throws and the
-        // exception is swallowed.
+        // Set before the try, so the calls below see the SDKs as started; a step that throws clears
+        // it again, and the next show call retries.
         isAdInitialized = true;
         try
 		{
@@ -128,7 +128,7 @@ public class Ads_Manager : MonoBehaviour
 		}
 		catch (Exception)
 		{
-			
+			isAdInitialized = false;
 		}
 	}
     private void SetFalse()
@@ -295,6 +295,7 @@ public class Ads_Manager : MonoBehaviour
 
 	public void HandleInterstitialClosed(object sender, EventArgs args)
     {
+		interstitial.Destroy ();
 		RequestInterstitial ();
 	}
 

@@ -76,5 +76,7 @@ namespace GoogleMobileAds.Api
 			loaded = false;
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}
+
+		public void Destroy() => Console.WriteLine("[ads] interstitial destroyed");
 	}
 }

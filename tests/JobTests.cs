@@ -281,7 +281,7 @@ public class JobTests : Play
 		Assert.Equal(new[]
 		{
 			"[ads] banner MediumRectangle shown", "[ads] banner MediumRectangle hidden", "[ads] unity video shown",
-			"[ads] unity video shown", "[ads] interstitial shown", "[ads] banner Banner shown", "[ads] banner Banner destroyed",
+			"[ads] unity video shown", "[ads] interstitial shown", "[ads] interstitial destroyed", "[ads] banner Banner shown", "[ads] banner Banner destroyed",
 		}, Lines(said, "[ads]"));
 	}
 
