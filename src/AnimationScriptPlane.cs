@@ -17,7 +17,7 @@ public class AnimationScriptPlane : MonoBehaviour {
 	void Start () {
 		Lift = 0.5f;
 		b = true;
-		StartCoroutine (Abb ());
+		StartCoroutine (StopMoving ());
 					}
 	
 	// Update is called once per frame
@@ -28,7 +28,7 @@ public class AnimationScriptPlane : MonoBehaviour {
 						
 	}
 
-	IEnumerator Abb()
+	IEnumerator StopMoving()
 	{
 		yield return new WaitForSeconds (5f);
 		b = false;

@@ -61,7 +61,7 @@ public class CanvasControl : MonoBehaviour {
 	public void map()
 	{
 		mapcamera.GetComponent<Camera> ().enabled = true;
-		StartCoroutine (abc ());
+		StartCoroutine (CloseMap ());
 
 	}
 	public void show_revive_ad()
@@ -150,7 +150,7 @@ public class CanvasControl : MonoBehaviour {
 		ControlsPannel.SetActive (true);
 	}
 
-	IEnumerator abc()
+	IEnumerator CloseMap()
 	{
 		yield return new WaitForSeconds (10f);
 		mapcamera.GetComponent<Camera> ().enabled = false;

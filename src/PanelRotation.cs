@@ -27,7 +27,7 @@ public class PanelRotation : MonoBehaviour
 
 
 
-        StartCoroutine(Abb());
+        StartCoroutine(StopMoving());
 
 
 
@@ -61,7 +61,7 @@ public class PanelRotation : MonoBehaviour
 
 
 
-	private IEnumerator   Abb()
+	private IEnumerator   StopMoving()
 
 	{
 

@@ -27,7 +27,7 @@ public class Planeforward : MonoBehaviour
 
 
 
-        StartCoroutine(Abb());
+        StartCoroutine(StopMoving());
 
 
 
@@ -60,7 +60,7 @@ public class Planeforward : MonoBehaviour
 
 
 
-    private IEnumerator Abb()
+    private IEnumerator StopMoving()
 
     {
 

@@ -16,7 +16,7 @@ public class LoadingPanel : MonoBehaviour
 
 	{
 
-		StartCoroutine (welnoria ());
+		StartCoroutine (LoadMainMenu ());
 
 	}
 
@@ -32,7 +32,7 @@ public class LoadingPanel : MonoBehaviour
 
 
 
-	private IEnumerator welnoria ()
+	private IEnumerator LoadMainMenu ()
 
 	{
 
