@@ -2,11 +2,11 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Moves the object upward at Lift units per second for the first five seconds after Start.
+/// Moves the object upward at Speed units per second for the first five seconds after Start.
 /// </summary>
 public class AnimationScriptPlane : MonoBehaviour {
 
-	private float Lift;
+	private float Speed;
 
 	/// <summary>
 	/// Set by this instance's Start and cleared by its own coroutine.
@@ -15,7 +15,7 @@ public class AnimationScriptPlane : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Lift = 0.5f;
+		Speed = 0.5f;
 		b = true;
 		StartCoroutine (StopMoving ());
 					}
@@ -23,7 +23,7 @@ public class AnimationScriptPlane : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (b == true) {
-			gameObject.transform.Translate (Vector3.up * Lift * Time.deltaTime);
+			gameObject.transform.Translate (Vector3.up * Speed * Time.deltaTime);
 		}
 						
 	}

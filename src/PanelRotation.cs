@@ -10,7 +10,7 @@ public class PanelRotation : MonoBehaviour
 
 {
 
-	private float Lift;
+	private float Speed;
 
 	/// <summary>
 	/// Set by this panel's Start and cleared by its own coroutine 10 seconds later.
@@ -21,7 +21,7 @@ public class PanelRotation : MonoBehaviour
 
 	{
 
-		Lift = 0.5f;
+		Speed = 0.5f;
 
         b = true;
 

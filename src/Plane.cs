@@ -10,7 +10,7 @@ public class Plane : MonoBehaviour
 
 {
 
-	private float Lift;
+	private float Speed;
 
 	/// <summary>
 	/// Set by this plane's Start and cleared by its own coroutine 4 seconds later.
@@ -21,7 +21,7 @@ public class Plane : MonoBehaviour
 
 	{
 
-		Lift = 0.5f;
+		Speed = 0.5f;
 
         b = true;
 
@@ -44,7 +44,7 @@ public class Plane : MonoBehaviour
         {
 
             // Sinks 0.5 units per second along local down, 2 units over the 4-second window.
-            gameObject.transform.Translate(Vector3.down * Lift * Time.deltaTime);
+            gameObject.transform.Translate(Vector3.down * Speed * Time.deltaTime);
 
 
 

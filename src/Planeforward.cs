@@ -10,7 +10,7 @@ public class Planeforward : MonoBehaviour
 
 {
 
-    private float Lift;
+    private float Speed;
 
     /// <summary>
     /// Set by this instance's Start and cleared by its own coroutine 10 seconds later.
@@ -21,7 +21,7 @@ public class Planeforward : MonoBehaviour
 
     {
 
-        Lift = 1f;
+        Speed = 1f;
 
         b = true;
 
@@ -44,7 +44,7 @@ public class Planeforward : MonoBehaviour
         {
 
             // Moves 1 unit per second along local forward, about 10 units before the flag clears.
-            gameObject.transform.Translate(Vector3.forward * Lift * Time.deltaTime);
+            gameObject.transform.Translate(Vector3.forward * Speed * Time.deltaTime);
 
 
 
