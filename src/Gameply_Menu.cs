@@ -49,10 +49,10 @@ public class Gameply_Menu : MonoBehaviour {
 		AnalyticsEvent.LevelStart (PlayerPrefs.GetInt ("levelnumber"));
 
 
-		int w = PlayerPrefs.GetInt ("levelnumber");
+		int levelNumber = PlayerPrefs.GetInt ("levelnumber");
 		// The rate prompt shows on levels 2, 6, 10, 14 and so on; the first test is already
 		// covered by the modulo.
-		if (w == 2 ||  (w % 4 == 2) ) {
+		if (levelNumber == 2 ||  (levelNumber % 4 == 2) ) {
 			Rate_Us_Pannel.SetActive (true);
 			Drive_Controls_Pannel.SetActive (false);
 			print ("Rate us Now ");

@@ -13,7 +13,7 @@ public class LevelComplete : MonoBehaviour {
 
 	public GameObject levelcomplete;
 
-	bool adsprob;
+	bool canComplete;
 
 	private bool box_1, box_2, box_3, box_4;
 
@@ -35,9 +35,9 @@ public class LevelComplete : MonoBehaviour {
 
 	void Start () {
 
-		// adsprob guards every completion path, so coins, ads and unlocks are applied at most once
+		// canComplete guards every completion path, so coins, ads and unlocks are applied at most once
 		// per scene load.
-		adsprob = true;
+		canComplete = true;
 
         box_1 = box_2 = box_3 = box_4 = false;
 
@@ -54,7 +54,7 @@ public class LevelComplete : MonoBehaviour {
 
         {
 
-            if (box_1 && box_2 && adsprob)
+            if (box_1 && box_2 && canComplete)
 
             {
 
@@ -89,7 +89,7 @@ public class LevelComplete : MonoBehaviour {
 	{
 
 		// The "Clear" trigger pays 225 coins, against 175 for the other two completion paths.
-		if (other.gameObject.CompareTag("Clear") && adsprob) 
+		if (other.gameObject.CompareTag("Clear") && canComplete) 
 
 		{
 
@@ -103,7 +103,7 @@ public class LevelComplete : MonoBehaviour {
 
 			 
 
-			adsprob = false;
+			canComplete = false;
 
 			levelcomplete.SetActive (true);
 
@@ -238,7 +238,7 @@ public class LevelComplete : MonoBehaviour {
 
 	{
 
-		if (other.gameObject.tag == "Complete" && adsprob) {
+		if (other.gameObject.tag == "Complete" && canComplete) {
 
 			this.gameObject.GetComponent<RCC_CarControllerV3> ().canControl = false;
 
@@ -252,7 +252,7 @@ public class LevelComplete : MonoBehaviour {
 
 
 
-			adsprob = false;
+			canComplete = false;
 
 			levelcomplete.SetActive (true);
 
@@ -314,7 +314,7 @@ public class LevelComplete : MonoBehaviour {
 
         AnalyticsEvent.LevelComplete(PlayerPrefs.GetInt("levelnumber"));
 
-        adsprob = false;
+        canComplete = false;
 
         levelcomplete.SetActive(true);
 

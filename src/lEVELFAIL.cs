@@ -18,7 +18,7 @@ public class lEVELFAIL : MonoBehaviour {
 
 	public GameObject RevivePanel;
 
-    bool AdsProb;
+    bool canFail;
 
 
 
@@ -46,7 +46,7 @@ public class lEVELFAIL : MonoBehaviour {
 
 		instance = this;
 
-        AdsProb = true;
+        canFail = true;
 
     }
 
@@ -66,7 +66,7 @@ public class lEVELFAIL : MonoBehaviour {
 
 	{
 
-		if (other.gameObject.tag == "Finish" && AdsProb) {
+		if (other.gameObject.tag == "Finish" && canFail) {
 
             if (isRevive == 2)
 
