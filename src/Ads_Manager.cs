@@ -308,10 +308,7 @@ public class Ads_Manager : MonoBehaviour
 
     public void InitUnityAds()
     {
-        string gameId = null;
-        gameId = unityAdID;
-
-        if (string.IsNullOrEmpty(gameId))
+        if (string.IsNullOrEmpty(unityAdID))
         {
             return;
         }
@@ -322,7 +319,7 @@ public class Ads_Manager : MonoBehaviour
             {
                 return;
             }
-            Monetization.Initialize(gameId, enableTestMode);
+            Monetization.Initialize(unityAdID, enableTestMode);
         }
     }
 	/// <summary>

@@ -9,9 +9,7 @@ public class FPSDisplay : MonoBehaviour {
 	public void Update() {
 		// Shows the instant rate of the last frame, not an average; unscaled time keeps it right
 		// while the game is paused, e.g. 0.02 s gives 50 FPS.
-		float current = 0;
-		current = (int)(1f / Time.unscaledDeltaTime);
-		avgFrameRate = (int)current;
+		avgFrameRate = (int)(1f / Time.unscaledDeltaTime);
 		if (display_Text != null) {
 			display_Text.text = avgFrameRate.ToString () + " FPS";
 		}

@@ -90,7 +90,7 @@ public class MainMenu : MonoBehaviour
 		// completed hold flips the saved SetFps value between 0 and 1.
 		if (_Fps_timer)
 		{
-			_time += Time.deltaTime * 1;
+			_time += Time.deltaTime;
 			print("_Timer" + _time);
 			if (_time > 2)
 			{
@@ -105,7 +105,7 @@ public class MainMenu : MonoBehaviour
 					PlayerPrefs.SetInt("SetFps", 0);
 					// Blank the text before hiding, so stale numbers do not show when it is
 					// enabled again.
-					Fps.GetComponent<FPSDisplay>().display_Text.text = string.Empty.ToString();
+					Fps.GetComponent<FPSDisplay>().display_Text.text = string.Empty;
 					Fps.SetActive(false);
 					Fps_Is_On = false;
 
@@ -244,10 +244,10 @@ public class MainMenu : MonoBehaviour
 		if (BikeNumber > 0)
 		{
 			disable_all();
-			int i = BikeNumber -= 1;
-			CarsArray[i].SetActive(true);
-			print("truck" + i);
-			PlayerPrefs.SetInt("BikeValue", i);
+			BikeNumber -= 1;
+			CarsArray[BikeNumber].SetActive(true);
+			print("truck" + BikeNumber);
+			PlayerPrefs.SetInt("BikeValue", BikeNumber);
 			LockSystem();
 
 		}
@@ -279,11 +279,11 @@ public class MainMenu : MonoBehaviour
 		if (BikeNumber < CarsArray.Length - 1)
 		{
 			disable_all();
-			int i = BikeNumber += 1;
-			CarsArray[i].SetActive(true);
+			BikeNumber += 1;
+			CarsArray[BikeNumber].SetActive(true);
 			LockSystem();
-			Debug.Log("truck" + i);
-			PlayerPrefs.SetInt("BikeValue", i);
+			Debug.Log("truck" + BikeNumber);
+			PlayerPrefs.SetInt("BikeValue", BikeNumber);
 
 		}
 		else
